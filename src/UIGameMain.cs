@@ -148,8 +148,8 @@ public class UIGameMain : MonoBehaviour
         // a count.
         if (index == 0)
         {
-            OnReloadEvent();
             GameData.WEAPON_INDEX = 0;
+            OnReloadEvent();
             weapnBox.GetComponent<DOTweenAnimation>().DORestartById("back");
             return;
         }

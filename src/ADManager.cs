@@ -27,8 +27,8 @@ public class ADManager : MonoBehaviour
 
     void Start()
     {
-        ShowAdmobADs();
         InitADParam();
+        ShowAdmobADs();
 
         // Chooses Google Play for purchases. AdSDKHelper ignores later initIAP calls once a market
         // is set.

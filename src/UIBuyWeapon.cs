@@ -89,6 +89,6 @@ public class UIBuyWeapon : MonoBehaviour {
     //显示自己
     void ShowSelf()
     {
-        gameObject.SetActive(true);
+        UIManager.GetInstance().ShowUIBuyWeapon();
     }
 }

@@ -27,10 +27,10 @@ public static class Scene
     static void BuildRoom()
     {
         Transform room = new GameObject("Room").transform;
-        Furniture(room, "desk", new Vector3(0, -1, 1.5f), DOTweenAnimationType.Rotate, new Vector3(0, 0, 3));
-        Furniture(room, "chouti", new Vector3(1.5f, -1.6f, 0.3f), DOTweenAnimationType.Move, new Vector3(1.5f, -1.6f, 0.1f));
-        Furniture(room, "box", new Vector3(-3, -1.5f, 1), DOTweenAnimationType.Rotate, new Vector3(0, 0, -5));
-        Furniture(room, "droplight", new Vector3(0, 4, 2), DOTweenAnimationType.Rotate, new Vector3(0, 0, 10));
+        Tweener.AddTweenRotate(Furniture(room, "desk", new Vector3(0, -1, 1.5f)), "", new Vector3(0, 0, 3), 0.15f, Ease.OutQuad, 2);
+        Tweener.AddTweenMove(Furniture(room, "chouti", new Vector3(1.5f, -1.6f, 0.3f)), "", new Vector3(1.5f, -1.6f, 0.1f), 0.15f, Ease.OutQuad, 2);
+        Tweener.AddTweenRotate(Furniture(room, "box", new Vector3(-3, -1.5f, 1)), "", new Vector3(0, 0, -5), 0.15f, Ease.OutQuad, 2);
+        Tweener.AddTweenRotate(Furniture(room, "droplight", new Vector3(0, 4, 2)), "", new Vector3(0, 0, 10), 0.15f, Ease.OutQuad, 2);
         GameObject wall = Child(room, "wall");
         wall.layer = GameData.ROOMLAYER;
         wall.transform.localPosition = new Vector3(0, 1, 6);
@@ -42,22 +42,11 @@ public static class Scene
         window.AddComponent<Rigidbody>().useGravity = false;
     }
 
-    static void Furniture(Transform room, string name, Vector3 at, DOTweenAnimationType shake, Vector3 to)
+    static GameObject Furniture(Transform room, string name, Vector3 at)
     {
         GameObject go = Child(room, name);
         go.transform.localPosition = at;
-        Animation(go, shake, to, 0.15f, "", 2);
-    }
-
-    static DOTweenAnimation Animation(GameObject go, DOTweenAnimationType type, Vector3 to, float duration, string id, int loops = 1)
-    {
-        DOTweenAnimation a = go.AddComponent<DOTweenAnimation>();
-        a.animationType = type;
-        a.endValueV3 = to;
-        a.duration = duration;
-        a.id = id;
-        a.loops = loops;
-        return a;
+        return go;
     }
 
     static void BuildManagers()
@@ -119,14 +108,14 @@ public static class Scene
         for (int i = 1; i <= 3; i++)
             Child(diamonds, "DaiBox/Dai/dai" + i + "/ToggleChoose").AddComponent<Toggle>();
         diamonds.gameObject.AddComponent<UIBuyDiamond>();
-        Animation(diamonds.gameObject, DOTweenAnimationType.Move, Vector3.zero, 0.3f, "");
+        Tweener.AddTweenMove(diamonds.gameObject, "", Vector3.zero, 0.3f);
 
         Transform weapons = Hidden(c, "UIBuyWeapon").transform;
         for (int i = 1; i <= 3; i++)
             Child(weapons, "WeaponBuy/weapon" + i + "/weaponPic/BuyBtn").AddComponent<Button>();
         Child(weapons, "BuyBox/Common/CloseBtn").AddComponent<Button>();
         weapons.gameObject.AddComponent<UIBuyWeapon>();
-        Animation(weapons.gameObject, DOTweenAnimationType.Move, Vector3.zero, 0.3f, "");
+        Tweener.AddTweenMove(weapons.gameObject, "", Vector3.zero, 0.3f);
 
         canvas.AddComponent<UIManager>();
     }
@@ -135,7 +124,7 @@ public static class Scene
     {
         GameObject reload = Child(main, "ReloadCross");
         reload.AddComponent<Button>();
-        Animation(reload, DOTweenAnimationType.Rotate, new Vector3(0, 0, 15), 0.1f, "", 4);
+        Tweener.AddTweenRotate(reload, "", new Vector3(0, 0, 15), 0.1f, Ease.OutQuad, 4);
         for (int i = 1; i <= 9; i++)
             Child(main, "ReloadCross/Points/point" + i);
         Child(main, "PauseBtn").AddComponent<Button>();
@@ -152,8 +141,8 @@ public static class Scene
         Child(main, "Dai/Text").AddComponent<Text>();
         GameObject box = Child(main, "WeaponBox");
         box.transform.localPosition = new Vector3(1400, 360, 0);
-        Animation(box, DOTweenAnimationType.Move, new Vector3(1180, 360, 0), 0.3f, "out");
-        Animation(box, DOTweenAnimationType.Move, new Vector3(1400, 360, 0), 0.3f, "back");
+        Tweener.AddTweenMove(box, "out", new Vector3(1180, 360, 0), 0.3f);
+        Tweener.AddTweenMove(box, "back", new Vector3(1400, 360, 0), 0.3f);
         for (int i = 1; i <= 4; i++)
             Child(main, "WeaponBox/Weapon" + i).AddComponent<Button>();
         for (int i = 2; i <= 4; i++)

@@ -213,7 +213,7 @@ public class JobTests
         p.Press("UIGameStart/ScoreBoard/RateBtn");
         p.Press("UIGameStart/ScoreBoard/DandanBtn");
         p.Press("UIGameStart/ScoreBoard/ExitBtn");
-        Assert.Equal(new[] { "open market://details?id=smash.boss", "open market://details?id=sky.monster.pop.bubble.buster2", "quit" }, Reports);
+        Assert.Equal(new[] { "open URL market://details?id=smash.boss", "open URL market://details?id=sky.monster.pop.bubble.buster2", "quit" }, Reports);
         p.Press("UIGameStart/ScoreBoard/StartBtn");
         p.Key(KeyCode.A);
         Assert.False(PlayerPrefs.HasKey("DAI"));
@@ -295,7 +295,7 @@ public class JobTests
         Player p = Launch();
         GameObject go = new GameObject("tweened");
         DOTweenAnimation move = Tweener.AddTweenMove(go, "move", new Vector3(2, 0, 0), 0.5f);
-        DOTweenAnimation turn = Tweener.AddTweenRotate(go, "turn", new Vector3(0, 0, 90), 0.5f, Ease.Linear);
+        DOTweenAnimation turn = Tweener.AddTweenRotate(go, "turn", new Vector3(0, 0, 90), 0.5f);
         move.DORestartById("move");
         turn.DORestart();
         p.Wait(1);

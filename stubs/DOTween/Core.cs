@@ -29,17 +29,9 @@ namespace DG.Tweening.Core.Easing
         /// <summary>The eased fraction for a time fraction t from 0 to 1.</summary>
         public static float Evaluate(Ease ease, float t)
         {
-            switch (ease)
-            {
-                case Ease.Linear:
-                    return t;
-                case Ease.InQuad:
-                    return t * t;
-                case Ease.InOutQuad:
-                    return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
-                default:
-                    return t * (2 - t);
-            }
+            if (ease == Ease.InOutQuad)
+                return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
+            return t * (2 - t);
         }
     }
 }

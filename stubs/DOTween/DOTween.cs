@@ -16,8 +16,6 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Linear,
-        InQuad,
         OutQuad,
         InOutQuad,
     }
@@ -29,7 +27,6 @@ namespace DG.Tweening
 
     public enum DOTweenAnimationType
     {
-        None,
         Move,
         Rotate,
     }

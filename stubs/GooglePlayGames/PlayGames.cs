@@ -36,7 +36,7 @@ namespace GooglePlayGames.BasicApi
 {
     public struct PlayGamesClientConfiguration
     {
-        public bool savedGames;
+        internal bool savedGames;
 
         public class Builder
         {
@@ -54,8 +54,6 @@ namespace GooglePlayGames.BasicApi
 
     public enum ResponseStatus
     {
-        Success = 1,
-        NotAuthorized = -3,
     }
 }
 

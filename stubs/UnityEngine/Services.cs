@@ -50,7 +50,7 @@ namespace UnityEngine
 
         public static void Quit() => Host.report("quit");
 
-        public static void OpenURL(string url) => Host.report("open " + url);
+        public static void OpenURL(string url) => Host.report("open URL " + url);
     }
 
     public static class Debug

@@ -1,7 +1,6 @@
 // Stand-in for DOTween (DG.Tweening): tweens of a Transform's position and rotation that really
 // interpolate, advanced every frame by Time.deltaTime x DOTween.timeScale by an updater object of
-// their own, sequences that play appended tweens one after another, and the DOTweenAnimation
-// component.
+// their own, and sequences that play appended tweens one after another.
 using System;
 using System.Collections.Generic;
 using DG.Tweening.Core;

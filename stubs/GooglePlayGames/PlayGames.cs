@@ -7,14 +7,13 @@ namespace GooglePlayGames
     public class PlayGamesPlatform
     {
         static PlayGamesPlatform instance;
-        BasicApi.PlayGamesClientConfiguration configuration;
 
         public static bool DebugLogEnabled;
 
         public static PlayGamesPlatform Instance => instance ?? (instance = new PlayGamesPlatform());
 
         public static void InitializeInstance(BasicApi.PlayGamesClientConfiguration configuration) =>
-            instance = new PlayGamesPlatform { configuration = configuration };
+            instance = new PlayGamesPlatform();
 
         public static PlayGamesPlatform Activate() => Instance;
 

@@ -12,7 +12,7 @@ public class JobTests
     [Fact]
     public void Launch_ShowsTheLogoThenTheStartMenuWithScoresMusicCursorAndBanner()
     {
-        Player p = Launch(Saved("BEST=120", "ADS=1"), toMenu: false);
+        Player p = Boot("BEST=120", "ADS=1");
         p.Wait(1.5f);
         Assert.True(Shown("UILogo"));
         Assert.False(Shown("UIGameStart"));
@@ -118,7 +118,7 @@ public class JobTests
     [Fact]
     public void WeaponShop_SellsTwentySevenForDiamonds_AndSendsToTheDiamondShopWhenShort()
     {
-        Player p = Round(Saved("DAO=0", "DAI=20"));
+        Player p = Round("DAO=0", "DAI=20");
         p.Press("UIMain/WeaponBox/Weapon2");
         Assert.True(Shown("UIBuyWeapon"));
         Assert.Equal(0f, DOTween.timeScale);
@@ -256,7 +256,7 @@ public class JobTests
     [Fact]
     public void AdSDKHelper_BannerInterstitialsVideoPurchasesAndPlayGames()
     {
-        Player p = Launch(Saved("ADS=-1"));
+        Player p = Launch("ADS=-1");
         AdSDKHelper ads = AdSDKHelper.Instance;
         Assert.False(BannerView.Showing);
         ads.showAdmobBanner();

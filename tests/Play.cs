@@ -15,8 +15,11 @@ static class Play
 {
     public static List<string> Reports;
 
-    /// <summary>A new start of the app: every static back to its first value, the scene loaded.</summary>
-    public static Player Launch(string prefsFile = null, bool toMenu = true)
+    /// <summary>
+    /// A new start of the app: every static back to its first value, the scene loaded, the saved
+    /// data ("KEY=value") in place before the first frame.
+    /// </summary>
+    public static Player Boot(params string[] saved)
     {
         foreach (Type type in typeof(GameData).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
         {
@@ -28,9 +31,17 @@ static class Play
         }
         UnityEngine.Random.InitState(7);
         Reports = new List<string>();
-        Player player = new Player(prefsFile, Reports.Add);
-        if (toMenu)
-            player.Wait(2);
+        Player player = new Player(null, Reports.Add);
+        foreach (string[] kv in saved.Select(line => line.Split('=')))
+            PlayerPrefs.SetInt(kv[0], int.Parse(kv[1]));
+        return player;
+    }
+
+    /// <summary>Booted, and the logo over: the start menu is shown.</summary>
+    public static Player Launch(params string[] saved)
+    {
+        Player player = Boot(saved);
+        player.Wait(2);
         return player;
     }
 
@@ -45,19 +56,11 @@ static class Play
     }
 
     /// <summary>Launched, and a round started from the start menu.</summary>
-    public static Player Round(string prefsFile = null)
+    public static Player Round(params string[] saved)
     {
-        Player player = Launch(prefsFile);
+        Player player = Launch(saved);
         Assert.True(player.Press("UIGameStart/ScoreBoard/StartBtn"));
         return player;
-    }
-
-    /// <summary>A prefs file holding these lines, as a phone that has played before.</summary>
-    public static string Saved(params string[] lines)
-    {
-        string file = System.IO.Path.GetTempFileName();
-        System.IO.File.WriteAllLines(file, lines);
-        return file;
     }
 
     public static GameObject Ui(string path) => GameObject.Find("Canvas/" + path);

@@ -10,7 +10,7 @@ public class RuleTests
     [Fact]
     public void AdsOff_NoBannerNorAdsButton_AndReviveCostsThreeDiamonds_FewerDoNothing()
     {
-        Player p = Round(Saved("ADS=-1", "DAI=2"));
+        Player p = Round("ADS=-1", "DAI=2");
         Assert.False(BannerView.Showing);
         p.Wait(40.1f);
         Assert.True(Shown("UIGameOver/Kuang/ReviveBtn/Image1"));
@@ -29,7 +29,7 @@ public class RuleTests
     [Fact]
     public void Reload_AWeaponRefillsMinOfStockAndNine_TheCrossNineAfterAnotherWeapon()
     {
-        Player p = Round(Saved("ZHADAN=12"));
+        Player p = Round("ZHADAN=12");
         p.Press("UIMain/WeaponBox/Weapon4");
         Assert.Equal(9, Points);
         for (int i = 0; i < 4; i++)
@@ -45,7 +45,7 @@ public class RuleTests
     [Fact]
     public void EmptyWeapon_StockStaysAtZero_ReloadOpensTheShop_NoPointPulsesTheReloadButton()
     {
-        Player p = Round(Saved("ZHADAN=1"));
+        Player p = Round("ZHADAN=1");
         p.Press("UIMain/WeaponBox/Weapon4");
         p.Click(640, 300);
         Assert.Equal(0, PlayerPrefs.GetInt("ZHADAN"));
@@ -157,7 +157,7 @@ public class RuleTests
     [Fact]
     public void Weapons_EachHasItsSoundEffectAndHurt()
     {
-        Player p = Round(Saved("DAO=9", "FEIBIAO=9", "ZHADAN=9"));
+        Player p = Round("DAO=9", "FEIBIAO=9", "ZHADAN=9");
         string[] sounds = { "darthknifehit", "darthknifehit", "boomhit" };
         string[] effects = { "knifehit_effect(Clone)", "darthit_effect(Clone)", "boomhit_effect(Clone)" };
         for (int weapon = 1; weapon <= 3; weapon++)
@@ -216,7 +216,7 @@ public class RuleTests
     [Fact]
     public void AdSDKHelper_OffAPhone_ShowsAndBuysNothing()
     {
-        Player p = Launch(Saved("ADS=-1"));
+        Player p = Launch("ADS=-1");
         Host.platform = RuntimePlatform.LinuxPlayer;
         AdSDKHelper ads = AdSDKHelper.Instance;
         ads.showAdmobBanner();

@@ -94,7 +94,8 @@ namespace DG.Tweening
             this.duration = duration;
         }
 
-        Vector3 Value
+        /// <summary>The value of the target that the tween drives.</summary>
+        internal Vector3 Value
         {
             get => options == VectorOptions.Position ? target.position
                 : options == VectorOptions.LocalPosition ? target.localPosition : target.localEulerAngles;

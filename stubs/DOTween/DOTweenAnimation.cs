@@ -27,19 +27,15 @@ namespace DG.Tweening
         {
             if (tween != null)
                 DOTween.Kill(tween);
-            Transform t = transform;
-            Vector3 now = Options == VectorOptions.LocalRotation ? t.localEulerAngles : t.localPosition;
+            tween = new Tweener(transform, Options, endValueV3, duration) { loops = loops }.SetEase(easeType);
             if (!hasOrigin)
             {
-                origin = now;
+                origin = tween.Value;
                 hasOrigin = true;
             }
-            Vector3 start = fromHere ? now : origin;
-            if (Options == VectorOptions.LocalRotation)
-                t.localEulerAngles = start;
-            else
-                t.localPosition = start;
-            tween = DOTween.Play(new Tweener(t, Options, endValueV3, duration) { loops = loops }).SetEase(easeType);
+            if (!fromHere)
+                tween.Value = origin;
+            DOTween.Play(tween);
         }
 
         /// <summary>Restarts this object's animations that have that id.</summary>

@@ -117,8 +117,8 @@ public class GameAction : MonoBehaviour
 		if (role != null)
 		{
 			role.HideBodyD(false);
+			role.SetPosition(Vector3.zero);
 		}
-		role.SetPosition(Vector3.zero);
 		int index = Random.Range(0,  2);
 		
 		mTrans.localRotation = Quaternion.Euler(0, 0, GameData.ANGLE_5[index]);

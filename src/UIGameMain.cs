@@ -150,7 +150,7 @@ public class UIGameMain : MonoBehaviour
         {
             GameData.WEAPON_INDEX = 0;
             OnReloadEvent();
-            weapnBox.GetComponent<DOTweenAnimation>().DORestartById("back");
+            WeaponClose();
             return;
         }
 
@@ -159,7 +159,7 @@ public class UIGameMain : MonoBehaviour
         if (num> 0)
         {
             GameData.WEAPON_INDEX = index;
-            weapnBox.GetComponent<DOTweenAnimation>().DORestartById("back");
+            WeaponClose();
 
             // Shows one point per remaining weapon, capped at 9. For example, 5 left shows 5
             // points and 20 left shows 9.

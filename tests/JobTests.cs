@@ -12,7 +12,7 @@ public class JobTests
     [Fact]
     public void Launch_ShowsTheLogoThenTheStartMenuWithScoresMusicCursorAndBanner()
     {
-        Player p = Boot("BEST=120", "ADS=1");
+        Player p = Boot("BEST=120");
         p.Wait(1.5f);
         Assert.True(Shown("UILogo"));
         Assert.False(Shown("UIGameStart"));
@@ -110,6 +110,11 @@ public class JobTests
         p.Press("UIMain/WeaponBox/Weapon2");
         p.Wait(0.5f);
         Assert.Equal(1400f, Ui("UIMain/WeaponBox").transform.localPosition.x);
+        p.Press("UIMain/WeaponChooseBtn");
+        p.Wait(0.5f);
+        Assert.Equal(1180f, Ui("UIMain/WeaponBox").transform.localPosition.x);
+        p.Press("UIMain/WeaponBox/Weapon2");
+        p.Wait(0.5f);
         p.Click(640, 300);
         Assert.Equal("26", Text("UIMain/WeaponBox/Weapon2/num/Text"));
         Assert.Equal("knife", Named("cross(Clone)").Single().GetComponent<SpriteRenderer>().sprite.name);

@@ -28,25 +28,25 @@ public class WeaponManager : MonoBehaviour {
     void InitDao()
     {
         //如果飞行击打的断不存在的话，首先必须初始化
-        if (!PlayerPrefs.HasKey("DAO"))
+        if (!PlayerPrefs.HasKey(GameData.KEY_DAO))
         {
-            PlayerPrefs.SetInt("DAO", 27);//刀的个数
+            PlayerPrefs.SetInt(GameData.KEY_DAO, GameData.DAO_INIT);//刀的个数
         }
     }//end InitDao
     void InitFeiBiao()
     {
         //如果飞行击打的断不存在的话，首先必须初始化
-        if (!PlayerPrefs.HasKey("FEIBIAO"))
+        if (!PlayerPrefs.HasKey(GameData.KEY_FEIBIAO))
         {
-            PlayerPrefs.SetInt("FEIBIAO", 18);//飞镖的个数
+            PlayerPrefs.SetInt(GameData.KEY_FEIBIAO, GameData.FEIBIAO_INIT);//飞镖的个数
         }
     }
     void InitZhaDan()
     {
         //如果飞行击打的断不存在的话，首先必须初始化
-        if (!PlayerPrefs.HasKey("ZHADAN"))
+        if (!PlayerPrefs.HasKey(GameData.KEY_ZHADAN))
         {
-            PlayerPrefs.SetInt("ZHADAN", 9);//炸弹的个数
+            PlayerPrefs.SetInt(GameData.KEY_ZHADAN, GameData.ZADAN_INIT);//炸弹的个数
         }
     }
 
@@ -58,22 +58,22 @@ public class WeaponManager : MonoBehaviour {
     {
         //更新武器的个数
         int addWeaponIndex = buyIndex + 1;
-        ChangeWeaponNum(addWeaponIndex, 27);
+        ChangeWeaponNum(addWeaponIndex, GameData.WEAPON_ADD);
     }
     private string GetWeaponKey(int buyIndex)
     {
-        string key = "DAO";
+        string key = GameData.KEY_DAO;
         // Any index other than 1, 2 or 3 falls back to the "DAO" stock.
         switch (buyIndex)
         {
             case 1:
-                key = "DAO";
+                key = GameData.KEY_DAO;
                 break;
             case 2:
-                key = "FEIBIAO";
+                key = GameData.KEY_FEIBIAO;
                 break;
             case 3:
-                key = "ZHADAN";
+                key = GameData.KEY_ZHADAN;
                 break;
         }
         return key;

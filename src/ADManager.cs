@@ -38,9 +38,9 @@ public class ADManager : MonoBehaviour
     void InitADParam()
     {
         // When the key is missing, ads default to on (1).
-        if (!PlayerPrefs.HasKey("ADS"))
+        if (!PlayerPrefs.HasKey(GameData.KEY_ADs))
         {
-            PlayerPrefs.SetInt("ADS", 1);
+            PlayerPrefs.SetInt(GameData.KEY_ADs, 1);
         }
     }
 
@@ -120,13 +120,13 @@ public class ADManager : MonoBehaviour
     {
         // Only 1 means on. SetADShow stores -1 for off, and a missing key reads as 0, which is
         // also off.
-        return PlayerPrefs.GetInt("ADS") == 1 ? true : false;
+        return PlayerPrefs.GetInt(GameData.KEY_ADs) == 1;
     }
 
     public void SetADShow(bool adShow)
     {
         int a = adShow ? 1 : -1;
-        PlayerPrefs.SetInt("ADS",a);
+        PlayerPrefs.SetInt(GameData.KEY_ADs,a);
     }
 
     #region Admob ADs

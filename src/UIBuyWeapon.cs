@@ -66,7 +66,7 @@ public class UIBuyWeapon : MonoBehaviour {
         //得到要现金的价格
         int cash = GameData.DAI_COST[buyIndex];
         //得到金币的数量，大于购买的数量，才能购买成功
-        int gold=PlayerPrefs.GetInt("DAI"); 
+        int gold=PlayerPrefs.GetInt(GameData.KEY_DAI); 
         // The check uses the size of the cost, so its sign does not matter here. The cost is then
         // passed to AddDai unchanged.
         if (gold < Mathf.Abs(cash))

@@ -97,14 +97,14 @@ public class UIGameOver : MonoBehaviour {
     /// </summary>
     void CostDaiRevive()
     {
-        int num = PlayerPrefs.GetInt("DAI");
+        int num = PlayerPrefs.GetInt(GameData.KEY_DAI);
         // With fewer than 3 diamonds the tap does nothing.
-        if (num < 3)
+        if (num < GameData.REVIVE_COST)
         {
             return;
         }
         // Subtracts the 3 diamonds before the game continues.
-        DaimonManager.GetInstance().AddDai(-3);
+        DaimonManager.GetInstance().AddDai(-GameData.REVIVE_COST);
 
         GameManager.GetInstance().GameContinue();
     }

@@ -91,9 +91,9 @@ public class UIGameStart : MonoBehaviour
     private int GetBestScore()
     {
         // Before any best score is saved this reads as 0.
-        if (PlayerPrefs.HasKey("BEST"))
+        if (PlayerPrefs.HasKey(GameData.KEY_BESTSCORE))
         {
-            return PlayerPrefs.GetInt("BEST");
+            return PlayerPrefs.GetInt(GameData.KEY_BESTSCORE);
         }
         return 0;
     }

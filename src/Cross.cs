@@ -36,12 +36,10 @@ public class Cross : MonoBehaviour {
     {
         Rigidbody rigidbody = GetComponent<Rigidbody>();
         //直接关掉同层之间的碰撞
-        Physics.IgnoreLayerCollision(9, 9, true);
-        int force = 1;
-        float y = UpForce * force;
-        // Horizontal components are scaled by 200, while the upward force is passed through as
-        // given.
-        rigidbody.AddForce(dir.x * 200, y, dir.z * 200);
+        Physics.IgnoreLayerCollision(GameData.CROSSLAYER, GameData.CROSSLAYER, true);
+        // Horizontal components are scaled by CROSS_FORCE (200), while the upward force is passed
+        // through as given (CROSS_UP_FORCE is 1).
+        rigidbody.AddForce(dir.x * GameData.CROSS_FORCE, UpForce * GameData.CROSS_UP_FORCE, dir.z * GameData.CROSS_FORCE);
     }//end Throw
 
     /// <summary>
@@ -55,19 +53,15 @@ public class Cross : MonoBehaviour {
             return;
         if (NameIn(name,GameData.NAMES))
         {
-            Transform trans=collison.transform;
-            HitFurniture(trans);
-
+            HitFurniture(collison.transform);
         }
         else if (name.Equals("window"))
         {
-            Transform trans = collison.transform;
-            HitWindow(trans);
+            HitWindow(collison.transform);
         }
         else if (NameIn(name, GameData.ROLENAMES))
         {
-            Transform trans = collison.transform;
-            HitRole(trans);
+            HitRole(collison.transform);
         }
     }//end OnCollisionEnter
     /// <summary>
@@ -102,7 +96,7 @@ public class Cross : MonoBehaviour {
         // Gravity is enabled so the hit pane falls.
         trans.GetComponent<Rigidbody>().useGravity = true;
         //击打加分
-        AddScore(30);
+        AddScore(GameData.SCORE_HIT1);
         //改名，避免再次被识别为玻璃
         trans.gameObject.name = "windowx";
         detectable = false;
@@ -227,8 +221,7 @@ public class Cross : MonoBehaviour {
     /// </summary>
     void AddBlood()
     {
-        string path = "Prefabs/effect/blood_effect";
-        GameObject effect = GameUtils.LoadResource(path,mTrans.position);
+        GameObject effect = GameUtils.LoadResource(GameData.EFFECT_BLOOD,mTrans.position);
         Destroy(effect,1.0f);
     }
 }//end Cross

@@ -24,8 +24,8 @@ public class Clock : MonoBehaviour {
             return;
         // The minute hand turns 120 degrees a second, a full turn in 3 s; the other hand turns 24
         // degrees a second, a full turn in 15 s, a 5:1 ratio.
-        RotateMinHand(-2 * 60 * Time.deltaTime);
-        RotateWatchHand(-2 * 12 * Time.deltaTime);
+        RotateMinHand(GameData.MINHANDSPEEDANGLE * Time.deltaTime);
+        RotateWatchHand(GameData.WATCHHANDSPEEDANGLE * Time.deltaTime);
     }
 
     void OnEnable()

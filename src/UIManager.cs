@@ -116,13 +116,13 @@ public class UIManager : MonoBehaviour
     public void ShowUIBuyDaimond()
     {
         // Opens over the current screen without hiding it, and pauses actions while it is up.
-        Transform t = ShowUI("UIBuyDiamond");
+        ShowUI("UIBuyDiamond");
         ActionManager.GetInstance().PauseActions(true);
     }
 
     public void ShowUIBuyWeapon()
     {
-        Transform t = ShowUI("UIBuyWeapon");
+        ShowUI("UIBuyWeapon");
         ActionManager.GetInstance().PauseActions(true);
     }
 

@@ -25,7 +25,7 @@ public class Role : MonoBehaviour {
     bool walkable = true;
     float walkSpeed = 0.15f;
     //生命值
-    float life = 100;
+    float life = GameData.MAX_LIFE;
     void Awake()
     {
         mTrans = transform;
@@ -43,7 +43,6 @@ public class Role : MonoBehaviour {
     /// </summary>
     void InitRoleType()
     {
-        string gName = mTrans.gameObject.name;
         // A name other than "child", "baron" or "witch" leaves roleType as it was, either from
         // SetType or the enum default.
         if (name.Equals("child"))
@@ -74,7 +73,6 @@ public class Role : MonoBehaviour {
     /// </summary>
     public void AdjustLayer(int baseLayer)
     {
-        float z = mTrans.position.z;
         // GetComponentsInChildren includes this object itself. Each call adds baseLayer on top of
         // the current order, so calling it twice raises orders twice.
         foreach (Transform child in mTrans.GetComponentsInChildren<Transform>())
@@ -160,7 +158,7 @@ public class Role : MonoBehaviour {
     /// </summary>
     void UpdateBlood()
     {
-        float ratio = life / 100;
+        float ratio = life / GameData.MAX_LIFE;
         print(ratio);
         blood.localScale = new Vector3(ratio, 1, 1);
     }//end UpdateBlood
@@ -187,9 +185,9 @@ public class Role : MonoBehaviour {
     /// <summary>
     /// 根据动画的Animator来判断角色是否可操作
     /// </summary>
-    public void ActiveAnimator(Transform trans, bool isActvie)
+    public void ActiveAnimator(Transform trans, bool isActive)
     {
-        trans.GetComponent<Animator>().enabled = isActvie;
+        trans.GetComponent<Animator>().enabled = isActive;
     }//end ActiveAnimator
 
     /// <summary>
@@ -238,12 +236,12 @@ public class Role : MonoBehaviour {
     void Walk()
     {
         Vector3 localScale = bodyd.localScale;            
-        float absX=localScale.x;
+        float scaleX=localScale.x;
         if (walkable)
         {
-            absX *= -1;
+            scaleX *= -1;
         }
-        bodyd.localScale = new Vector3(absX, localScale.y, localScale.z);
+        bodyd.localScale = new Vector3(scaleX, localScale.y, localScale.z);
     }
 
     /// <summary>

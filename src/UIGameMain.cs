@@ -27,7 +27,7 @@ public class UIGameMain : MonoBehaviour
     private Transform reload;
     private Clock clock;
     private Transform hand;
-    private Transform weapnBox;//weapon choose box
+    private Transform weaponBox;//weapon choose box
     private Text scoreTxt;
     private Text daiNum;
 
@@ -46,7 +46,7 @@ public class UIGameMain : MonoBehaviour
         hand = transform.FindChild("Hand");
         scoreTxt = mTrans.FindChild("ClockScore/Score/Text").GetComponent<Text>();
         daiNum = mTrans.FindChild("Dai/Text").GetComponent<Text>();
-        weapnBox = mTrans.FindChild("WeaponBox");
+        weaponBox = mTrans.FindChild("WeaponBox");
 
 
         // This runs in Awake, before OnEnable, so the arrays are filled before Refresh calls
@@ -93,9 +93,7 @@ public class UIGameMain : MonoBehaviour
         // indices below 1.
         for (int i = 1; i <= 3; i++)
         {
-            int weaponIndex = i;
-
-            WeaponManager.GetInstance().UpdateWeaponNum(weaponIndex);
+            WeaponManager.GetInstance().UpdateWeaponNum(i);
         }
     }
 
@@ -163,7 +161,7 @@ public class UIGameMain : MonoBehaviour
 
             // Shows one point per remaining weapon, capped at 9. For example, 5 left shows 5
             // points and 20 left shows 9.
-            GameData.CURRENTPOINTS = (num < 9) ? num : 9;
+            GameData.CURRENTPOINTS = (num < GameData.TOTALPOINTS) ? num : GameData.TOTALPOINTS;
 
             UpdatePoints();
         }
@@ -184,7 +182,7 @@ public class UIGameMain : MonoBehaviour
         // The flag stops repeated taps from restarting the "out" animation.
         if (!isOpen)
         {
-            weapnBox.GetComponent<DOTweenAnimation>().DORestartById("out");
+            weaponBox.GetComponent<DOTweenAnimation>().DORestartById("out");
             isOpen = true;
         }
     }
@@ -193,7 +191,7 @@ public class UIGameMain : MonoBehaviour
     {
         if (isOpen)
         {
-            weapnBox.GetComponent<DOTweenAnimation>().DORestartById("back");
+            weaponBox.GetComponent<DOTweenAnimation>().DORestartById("back");
             isOpen = false;
         }
     }
@@ -208,7 +206,7 @@ public class UIGameMain : MonoBehaviour
         // An index below 1 means the cross, which always refills all 9 points.
         if (GameData.WEAPON_INDEX < 1)
         {
-            GameData.CURRENTPOINTS =9;
+            GameData.CURRENTPOINTS = GameData.TOTALPOINTS;
         }
         else
         {
@@ -220,7 +218,7 @@ public class UIGameMain : MonoBehaviour
                 return;
             }
 
-            GameData.CURRENTPOINTS = (num < 9) ? num : 9;  
+            GameData.CURRENTPOINTS = (num < GameData.TOTALPOINTS) ? num : GameData.TOTALPOINTS;  
         }
        
         UpdatePoints();
@@ -283,7 +281,7 @@ public class UIGameMain : MonoBehaviour
 
         // The child name is offset by one because Weapon1 is the cross, so index 1 updates
         // Weapon2.
-        Text txt = weapnBox.FindChild("Weapon" + (weaponIndex + 1) + "/num/Text").GetComponent<Text>();
+        Text txt = weaponBox.FindChild("Weapon" + (weaponIndex + 1) + "/num/Text").GetComponent<Text>();
         txt.text = weaponNum.ToString();
     }
 

@@ -77,11 +77,11 @@ public class GameUtils : MonoBehaviour {
     /// <returns></returns>
     public static float Cal2DDir(Vector3 tarPos,Vector3 orgPos)
     {
-        // 57.29578 converts radians to degrees. With the target up and to the right, at (1,1) from
-        // (0,0), this gives atan(1) = 45, then 45 - 90 = -45; with the target up and to the left,
-        // at (-1,1), it gives -45 + 90 = 45. Equal x values make the quotient infinite; identical
-        // points make it NaN.
-        float angle=57.29578f* Mathf.Atan((orgPos.y - tarPos.y) / (orgPos.x - tarPos.x));
+        // Mathf.Rad2Deg converts radians to degrees. With the target up and to the right, at (1,1)
+        // from (0,0), this gives atan(1) = 45, then 45 - 90 = -45; with the target up and to the
+        // left, at (-1,1), it gives -45 + 90 = 45. Equal x values make the quotient infinite;
+        // identical points make it NaN.
+        float angle=Mathf.Rad2Deg* Mathf.Atan((orgPos.y - tarPos.y) / (orgPos.x - tarPos.x));
         if(orgPos.x-tarPos.x<0)
         {
             angle = angle - 90;

@@ -71,6 +71,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Rad2Deg = (float)(180 / Math.PI);
+
         public static float Atan(float f) => (float)Math.Atan(f);
 
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;

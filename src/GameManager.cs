@@ -71,8 +71,8 @@ public class GameManager : MonoBehaviour
 
 	private void InitData()
 	{
-		GameData.ZCHOUTI = chouti.transform.position.z;
-		GameData.ZDESK = desk.transform.position.z;
+		GameData.ZCHOUTI = chouti.position.z;
+		GameData.ZDESK = desk.position.z;
 	}
 	public static GameManager GetInstance()
 	{
